@@ -1,0 +1,79 @@
+using UnityEngine;
+
+public class SandStorm : MonoBehaviour
+{
+	 public UnityEngine.GameObject partcl;
+
+private Game game;
+
+ private UI U;
+
+ private Controller C;
+
+ private UnityEngine.GameObject car;
+
+ private float f;
+
+ private float g;
+
+ public bool b;
+
+ public bool fst;
+
+ private  void Start ()
+	{
+		this.car = UnityEngine.GameObject.Find("papa");
+		this.game = UnityEngine.GameObject.Find("Main Camera").GetComponent<Game>();
+		this.U = UnityEngine.GameObject.Find("Canvas1").GetComponent<UI>();
+		this.C = car.GetComponent<Controller>();
+		this.g = 10;
+	}
+	
+	private void Awake ()
+	{
+
+	}
+	
+	private void Update ()
+	{
+		if (base.transform.position.z - this.car.transform.position.z < (float)-280) {
+			base.transform.position = new UnityEngine.Vector3(base.transform.position.x, base.transform.position.y, this.car.transform.position.z - (float)270);
+		}
+		if (base.transform.position.z - this.car.transform.position.z > (float)200) {
+			base.transform.position = new UnityEngine.Vector3(base.transform.position.x, base.transform.position.y, this.car.transform.position.z + (float)200);
+		}
+		if (this.g <= (float)0 & !this.U.onPause) {
+			if (this.U.onLose) {
+			}
+			else {
+				if (this.b) {
+					this.f = UnityEngine.Mathf.Lerp(this.f, 0, 90 * UnityEngine.Time.deltaTime / (float)105);
+				}
+				else {
+					this.f = 90;
+				}
+			}
+			if (this.C.spz < (float)60 & this.fst) {
+				this.fst = false;
+				base.transform.position = new UnityEngine.Vector3(base.transform.position.x, base.transform.position.y, this.car.transform.position.z - (float)185);
+			}
+			if (this.car.transform.position.z - base.transform.position.z < (float)400) {
+				base.transform.position = new UnityEngine.Vector3(base.transform.position.x, base.transform.position.y, base.transform.position.z + this.f / (1 / (UnityEngine.Time.deltaTime * (float)1)));
+			}
+			else {
+				this.fst = true;
+			}
+		}
+		else {
+			this.g -= UnityEngine.Time.deltaTime;
+		}
+	}
+	
+	private void OnTriggerEnter (Collider col)
+	{
+		if (col.gameObject.name == "papa") {
+			this.b = true;
+			this.game.Lose = true;
+		}
+	}
+}
