@@ -41,7 +41,7 @@ public class DestroedObj : MonoBehaviour
 					if ((UnityEngine.Object)this.Ins == (UnityEngine.Object)null) {
 						this.Q.eulerAngles = new UnityEngine.Vector3(90, UnityEngine.Random.Range(0, 4) * 90, 0);
 						this.Ins = UnityEngine.Object.Instantiate(UnityEngine.GameObject.Find("voronka"), new UnityEngine.Vector3(base.transform.position.x, -6.9f, base.transform.position.z), this.Q);
-						this.Ins.GetComponent<Voronka>().f = true;
+						this.Ins.GetComponent<Voronka>().isArmed = true;
 					}
 					UnityEngine.GameObject.Find("papa").GetComponent<Controller>().HP = UnityEngine.GameObject.Find("papa").GetComponent<Controller>().HP - 40 - UnityEngine.Random.Range(0, 5);
 					if (UnityEngine.GameObject.Find("papa").GetComponent<Controller>().HP < (float)0) {
