@@ -52,8 +52,8 @@ namespace UnityEngine
             foreach (var body in live.OfType<Rigidbody>().Where(b => !b.isKinematic))
             {
                 if (body.useGravity) body.velocity.y -= 9.81f * dt;
-                body.velocity = body.velocity * Mathf.Clamp01(1f - body.drag * dt);
                 body.transform.position += body.velocity * dt;
+                body.velocity = body.velocity * Mathf.Clamp01(1f - body.drag * dt);
             }
             var boxes = live.OfType<BoxCollider>().Where(b => b.enabled).ToList();
             var now = new HashSet<(Collider, Collider)>();
