@@ -31,7 +31,7 @@ public class GlobalGame : MonoBehaviour
 			UnityEngine.Object.Destroy(base.gameObject);
 		}
 		else {
-			this.U = UnityEngine.GameObject.Find("Canvas").GetComponent<UI>();
+			this.U = UnityEngine.GameObject.Find("Canvas1").GetComponent<UI>();
 			this.BestScore = UnityEngine.PlayerPrefs.GetInt("BestScore");
 			this.money = UnityEngine.PlayerPrefs.GetInt("Money");
 			this.can.SetActive(true);

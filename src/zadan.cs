@@ -234,7 +234,7 @@ public class zadan : MonoBehaviour {
                     if (PlayerPrefs.GetInt("heart") >= col && !isMissionActive)
                     {
                         PlayerPrefs.SetInt(num.ToString() + 6, PlayerPrefs.GetInt(num.ToString() + 6) + 1);
-                        globalGame.money = globalGame.money + 20;
+                        globalGame.money = globalGame.money + 25;
                         PlayerPrefs.SetInt("Money", globalGame.money);
                         isComplete = true;
                         isMissionActive = true;
