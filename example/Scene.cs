@@ -41,7 +41,7 @@ public class Scene
         car.Move = true;
         car.InputZ = 1;
         car.HP = car.maxHP = 200f;
-        car.maxspeedZ = 100f;
+        car.maxspeedZ = 150f;
         car.maxspeedX = 30f;
         car.Az = 1f;
         car.wheight = 2f;
@@ -70,7 +70,7 @@ public class Scene
 
         for (int i = 0; i < zombies.Length; i++)
         {
-            zombies[i] = Prefab("Zombie" + i);
+            zombies[i] = Prefab("Zombie");
             Zombie zombie = zombies[i].AddComponent<Zombie>();
             Box(zombies[i], 2f, 4f, 2f, true);
             for (int j = 0; j < 5; j++)
@@ -86,28 +86,27 @@ public class Scene
         // next one to the right (x -1); a tunnel spans the road's three lanes.
         segment = Segment("Ground A");
         Thing<ZombieSpawner>(segment, -11f, 60f, 0f);
-        Destructible(segment, "barrel", -11f, 100f).Barrel = true;
+        Destructible(segment, "barrel", -11f, 100f);
         Pickup(segment, -11f, 150f);
-        Destructible(segment, "bash", -11f, 200f).Bash = true;
-        Destructible(segment, "plant", -11f, 250f).Plant = true;
+        Destructible(segment, "bash", -11f, 200f);
+        Destructible(segment, "plant", -11f, 250f);
         Thing<OilSlick>(segment, -11f, 300f, 10f);
-        Destructible(segment, "barrel", -11f, 330f).Barrel = true;
+        Destructible(segment, "barrel", -11f, 330f);
         Thing<ZombieSpawner>(segment, -1f, 350f, 0f);
         Pickup(segment, -1f, 400f);
         Thing<culling>(segment, -11f, 450f, 0f).gameObject.AddComponent<MeshRenderer>();
 
         bonusSegment = Segment("Ground B");
-        GameObject bonus = Thing<DoubleBonus>(bonusSegment, -11f, 60f, 3f).gameObject;
-        bonus.GetComponent<DoubleBonus>().col = Make("x2", bonus, -11f, -5.6f, 60f);
+        Bonus(bonusSegment, -11f, 60f);
         Thing<ZombieSpawner>(bonusSegment, -11f, 120f, 0f);
-        Destructible(bonusSegment, "mine", -11f, 180f).Mine = true;
-        Destructible(bonusSegment, "barrel", -11f, 230f).Barrel = true;
+        Destructible(bonusSegment, "mine", -11f, 180f);
+        Destructible(bonusSegment, "barrel", -11f, 230f);
         Thing<Area>(bonusSegment, -11f, 280f, 150f).GetComponent<BoxCollider>().size.x = 200f;
         GameObject rock = Thing<FallingObject>(bonusSegment, -11f, 320f, 0f).gameObject;
         rock.transform.position += new Vector3(0f, 40f, 0f);
         rock.AddComponent<Rigidbody>().useGravity = false;
         Pickup(bonusSegment, -11f, 400f);
-        Destructible(bonusSegment, "barrel", -11f, 450f).Barrel = true;
+        Destructible(bonusSegment, "barrel", -11f, 450f);
 
         trumpSegment = Segment("Ground T");
         tunnelSegment = Segment("Ground C");
@@ -222,26 +221,39 @@ public class Scene
     }
 
     // A road object at the car's height, z along its segment, with a trigger of that length.
-    static T Thing<T>(GameObject segment, float x, float z, float length) where T : MonoBehaviour, new()
+    public static T Thing<T>(GameObject segment, float x, float z, float length) where T : MonoBehaviour, new()
     {
         GameObject g = Make(typeof(T).Name, segment, x, -5.6f, z);
         if (length > 0f) Box(g, 6f, 3f, length, true);
         return g.AddComponent<T>();
     }
 
-    static DestroedObj Destructible(GameObject segment, string name, float x, float z)
+    // A barrel, bash, plant or mine, by its name.
+    public static DestroedObj Destructible(GameObject segment, string name, float x, float z)
     {
         DestroedObj obj = Thing<DestroedObj>(segment, x, z, 3f);
         obj.gameObject.name = name;
+        obj.Barrel = name == "barrel";
+        obj.Bash = name == "bash";
+        obj.Plant = name == "plant";
+        obj.Mine = name == "mine";
         obj.gameObject.AddComponent<MeshRenderer>();
         obj.particle = Particles("particles", obj.gameObject);
         return obj;
     }
 
-    static void Pickup(GameObject segment, float x, float z)
+    public static DoubleBonus Bonus(GameObject segment, float x, float z)
+    {
+        DoubleBonus bonus = Thing<DoubleBonus>(segment, x, z, 3f);
+        bonus.col = Make("x2", bonus.gameObject, x, -5.6f, z);
+        return bonus;
+    }
+
+    public static money Pickup(GameObject segment, float x, float z)
     {
         money pickup = Thing<money>(segment, x, z, 3f);
         pickup.hart = Make("hart", pickup.gameObject, x, -5.6f, z);
         pickup.coinObject = Make("coin", pickup.gameObject, x, -5.6f, z);
+        return pickup;
     }
 }
