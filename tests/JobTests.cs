@@ -226,6 +226,7 @@ public class JobTests : SceneTest
         Assert.True(RunUntil(() => scene.ui.mon == 1));
         Assert.Contains("sound money", output.ToString());
         Lose();
+        scene.Run(5);
         Assert.Equal(1, scene.globalGame.money);
         Assert.Equal(1, PlayerPrefs.GetInt("Money"));
     }
