@@ -125,12 +125,12 @@ public class JobTests : SceneTest
     public void ScoreAndBestAreShownAndTheBestIsSaved()
     {
         Play();
-        scene.Run(100);
-        int score = Mathf.RoundToInt(Car.position.z / 15f);
-        Assert.Equal("Score " + score + "m", scene.ui.ImScore.text);
-        Assert.Equal("Best " + score + "m", scene.ui.ImBest.text);
+        Put(-11f, 150f);
+        scene.Run(1);
+        Assert.Equal("Score 10m", scene.ui.ImScore.text);
+        Assert.Equal("Best 10m", scene.ui.ImBest.text);
         Lose();
-        Assert.Equal(score, PlayerPrefs.GetInt("BestScore"));
+        Assert.Equal(10, PlayerPrefs.GetInt("BestScore"));
     }
 
     [Fact]
