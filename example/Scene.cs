@@ -9,8 +9,7 @@ using UnityEngine.UI;
 public class Scene
 {
     public const float Step = 0.02f;
-    public readonly GameObject papa, crater, bombPrefab, segment, bonusSegment, tunnelSegment, trumpSegment;
-    public readonly GameObject[] zombies = new GameObject[6];
+    public readonly GameObject papa, crater, bombPrefab, segment;
     public readonly Controller car;
     public readonly Game game;
     public readonly GlobalGame globalGame;
@@ -68,6 +67,7 @@ public class Scene
         falling.mainObject = bombPrefab;
         falling.voronka = crater;
 
+        var zombies = new GameObject[6];
         for (int i = 0; i < zombies.Length; i++)
         {
             zombies[i] = Prefab("Zombie");
@@ -96,7 +96,7 @@ public class Scene
         Pickup(segment, -1f, 400f);
         Thing<culling>(segment, -11f, 450f, 0f).gameObject.AddComponent<MeshRenderer>();
 
-        bonusSegment = Segment("Ground B");
+        GameObject bonusSegment = Segment("Ground B");
         Bonus(bonusSegment, -11f, 60f);
         Thing<ZombieSpawner>(bonusSegment, -11f, 120f, 0f);
         Destructible(bonusSegment, "mine", -11f, 180f);
@@ -108,12 +108,11 @@ public class Scene
         Pickup(bonusSegment, -11f, 400f);
         Destructible(bonusSegment, "barrel", -11f, 450f);
 
-        trumpSegment = Segment("Ground T");
-        tunnelSegment = Segment("Ground C");
+        GameObject tunnelSegment = Segment("Ground C");
         Thing<ZombieSpawner>(tunnelSegment, -1f, 100f, 0f);
         Thing<tonnel>(tunnelSegment, -6f, 300f, 60f).GetComponent<BoxCollider>().size.x = 180f;
 
-        trumpSegment = Segment("Ground T");
+        GameObject trumpSegment = Segment("Ground T");
         Thing<traumplin>(trumpSegment, -11f, 100f, 20f);
         Pickup(trumpSegment, -11f, 200f);
 
