@@ -245,7 +245,7 @@ if (this.gameObject.transform.position.y < -5.4f)
 			}
 		}
 		else {
-			base.transform.rotation = new UnityEngine.Quaternion(UnityEngine.Mathf.Clamp(base.transform.rotation.x, -0.22f, 0.22f), this.Q.y, UnityEngine.Mathf.Clamp(UnityEngine.Mathf.Lerp(base.transform.rotation.z, (float)-0.15, -0.15f * UnityEngine.Time.deltaTime), -0.15f, 0.08f), base.transform.rotation.w);
+			base.transform.rotation = new UnityEngine.Quaternion(UnityEngine.Mathf.Clamp(base.transform.rotation.x, -0.22f, 0.22f), this.Q.y, UnityEngine.Mathf.Clamp(UnityEngine.Mathf.Lerp(base.transform.rotation.z, (float)-0.15, 0.15f * UnityEngine.Time.deltaTime), -0.15f, 0.08f), base.transform.rotation.w);
 			base.gameObject.GetComponent<UnityEngine.Rigidbody>().AddForce(UnityEngine.Mathf.Round(UnityEngine.Mathf.Lerp(this.speedX, (float)0, (float)0.5f)) / this.fps * this.wheight, -60 / this.fps, UnityEngine.Mathf.Round(UnityEngine.Mathf.Lerp(this.speedZ, (float)0, (float)0.25f)) * this.wheight / this.fps, UnityEngine.ForceMode.VelocityChange);
 		}
 	}

@@ -8,7 +8,7 @@ public class FallingObject : MonoBehaviour {
     GameObject papa;
 	void Awake () {
         papa = GameObject.Find("papa");
-        transform.rotation = new Quaternion(Random.Range(0, 360), Random.Range(0, 360), Random.Range(0, 360), transform.rotation.w);
+        transform.rotation = Quaternion.Euler(Random.Range(0, 360), Random.Range(0, 360), Random.Range(0, 360));
         transform.position = new Vector3(transform.position.x, transform.position.y - Random.Range(0, 20), transform.position.z);
     }
 	void Update () {

@@ -69,7 +69,7 @@ public class Sound : MonoBehaviour
 			}
 		}
 		else {
-			if ((bool)UnityEngine.GameObject.Find("GlobalGame1") && !UnityEngine.GameObject.Find("Canvas1").GetComponent<UI>().onPause) {
+			if ((bool)UnityEngine.GameObject.Find("GlobalGame1") && !this.U.onPause) {
 				UnityEngine.GameObject.Find("GlobalGame1").GetComponent<GlobalGame>().A.volume = UnityEngine.Mathf.Lerp(UnityEngine.GameObject.Find("GlobalGame1").GetComponent<GlobalGame>().A.volume, (float)0, (float)0.06);
 			}
 			this.car.volume = UnityEngine.Mathf.Lerp(this.car.volume, (float)0, (float)0.07);

@@ -388,6 +388,16 @@ public class JobTests : SceneTest
     }
 
     [Fact]
+    public void MusicFadesWhereTheSceneHasOnlyTheMenuCanvas()
+    {
+        // A scene whose only canvas is the menu's, with the music still playing.
+        scene.ui.gameObject.name = "Canvas";
+        scene.globalGame.A.Play();
+        scene.Run(100);
+        Assert.False(scene.globalGame.A.isPlaying);
+    }
+
+    [Fact]
     public void ProgressIsThereAtTheNextStart()
     {
         Play();
