@@ -78,19 +78,19 @@ public class Controller : MonoBehaviour
 	
 	private void Update ()
 	{
-		if ((UnityEngine.Object)this.oil == (UnityEngine.Object)null) {
+		if (this.oil == null) {
 			this.oil = UnityEngine.GameObject.Find("oil1");
 		}
-		if ((UnityEngine.Object)this.left == (UnityEngine.Object)null) {
+		if (this.left == null) {
 			this.left = UnityEngine.GameObject.Find("oillf");
 		}
-		if ((UnityEngine.Object)this.right == (UnityEngine.Object)null) {
+		if (this.right == null) {
 			this.right = UnityEngine.GameObject.Find("oilrt");
 		}
-		this.oil.transform.position = new UnityEngine.Vector3(base.transform.position.x, (float)-5, base.transform.position.z - (float)30);
+		this.oil.transform.position = new UnityEngine.Vector3(base.transform.position.x, -5, base.transform.position.z - 30);
 		if (this.rt) {
 			this.rtf -= UnityEngine.Time.deltaTime;
-			if (this.rtf <= (float)0) {
+			if (this.rtf <= 0) {
 				this.rt = false;
 			}
 			if (!this.right.GetComponent<UnityEngine.ParticleSystem>().isPlaying) {
@@ -104,7 +104,7 @@ public class Controller : MonoBehaviour
 		}
 		if (this.lf) {
 			this.lff -= UnityEngine.Time.deltaTime;
-			if (this.lff <= (float)0) {
+			if (this.lff <= 0) {
 				this.lf = false;
 			}
 			if (!this.left.GetComponent<UnityEngine.ParticleSystem>().isPlaying) {
@@ -116,8 +116,8 @@ public class Controller : MonoBehaviour
 				this.left.GetComponent<UnityEngine.ParticleSystem>().Pause();
 			}
 		}
-		if (this.HP < (float)0) {
-			this.HP = (float)0;
+		if (this.HP < 0) {
+			this.HP = 0;
 		}
 		if (this.HP > this.maxHP) {
 			this.HP = this.maxHP;
@@ -136,7 +136,7 @@ public class Controller : MonoBehaviour
 			this.black = false;
 			this.grey = false;
 		}
-		if ((UnityEngine.Object)this.G == (UnityEngine.Object)null) {
+		if (this.G == null) {
 			this.G = UnityEngine.GameObject.Find("Main Camera").GetComponent<Game>();
 		}
 		if (this.black) {
@@ -145,7 +145,7 @@ public class Controller : MonoBehaviour
 		if (this.grey) {
 			this.gr.GetComponent<UnityEngine.ParticleSystem>().Play();
 		}
-		if (this.l <= (float)0) {
+		if (this.l <= 0) {
 			if (this.spz > 60 & !this.G.Lose) {
 				this.HP += this.maxHP/100/1.6f;
 			}
@@ -158,14 +158,14 @@ public class Controller : MonoBehaviour
 			this.l -= UnityEngine.Time.deltaTime;
 		}
 		if (this.k <= 10) {
-			if (this.HP <= (float)0) {
+			if (this.HP <= 0) {
 				this.G.Lose = true;
 			}
 			if (this.res - this.spz > 100) {
 				UnityEngine.GameObject.Find("Canvas1").GetComponent<UI>().PlayAudioAtPoint(UnityEngine.GameObject.Find("Canvas1").GetComponent<UI>().hit, UnityEngine.Random.Range(0.95f, 1f), 0.4f);
-				this.HP -= UnityEngine.Mathf.RoundToInt((float)(this.res - 100 - this.spz));
-				if (this.HP < (float)0) {
-					this.HP = (float)0;
+				this.HP -= UnityEngine.Mathf.RoundToInt(this.res - 100 - this.spz);
+				if (this.HP < 0) {
+					this.HP = 0;
 				}
 			}
 			this.res = this.spz;
@@ -174,7 +174,7 @@ public class Controller : MonoBehaviour
 		else {
 			this.k++;
 		}
-		if ((double)this.fps == 0) {
+		if (this.fps == 0) {
 			this.G = UnityEngine.GameObject.Find("Main Camera").GetComponent<Game>();
 		}
 		this.fps = 1 / UnityEngine.Time.deltaTime;
@@ -197,7 +197,7 @@ public class Controller : MonoBehaviour
 			if (this.InputZ == 1) {
 				this.speedZ = UnityEngine.Mathf.Lerp(this.speedZ, this.maxspeedZ, this.Az / this.fps);
 			}
-			if (this.InputZ == (int)-1) {
+			if (this.InputZ == -1) {
 				this.speedZ = UnityEngine.Mathf.Lerp(this.speedZ, this.minspeedZ, this.Az / this.fps);
 			}
 		}
@@ -209,15 +209,15 @@ if (this.gameObject.transform.position.y < -5.4f)
             this.InputX = 0;
 		}
 		if (this.InputX == 0) {
-			this.speedX = (float)0;
-			this.Q.eulerAngles = new UnityEngine.Vector3((float)0, UnityEngine.Mathf.Lerp(this.Q.eulerAngles.y, (float)90, (float)20 / (this.fps * 5)), this.Q.eulerAngles.z);
+			this.speedX = 0;
+			this.Q.eulerAngles = new UnityEngine.Vector3(0, UnityEngine.Mathf.Lerp(this.Q.eulerAngles.y, 90, 20 / (this.fps * 5)), this.Q.eulerAngles.z);
 		}
 		else {
-			this.Q.eulerAngles = new UnityEngine.Vector3((float)0, UnityEngine.Mathf.Lerp(this.Q.eulerAngles.y, (float)(90 + (this.InputX * 20)), (float)20 / (this.fps * 5)), this.Q.eulerAngles.z);
+			this.Q.eulerAngles = new UnityEngine.Vector3(0, UnityEngine.Mathf.Lerp(this.Q.eulerAngles.y, 90 + this.InputX * 20, 20 / (this.fps * 5)), this.Q.eulerAngles.z);
 			if (this.InputX == 1) {
 				this.speedX = this.maxspeedX;
 			}
-			if (this.InputX == (int)-1) {
+			if (this.InputX == -1) {
 				this.speedX = -this.maxspeedX;
 			}
 		}
@@ -226,7 +226,7 @@ if (this.gameObject.transform.position.y < -5.4f)
 		if (this.Move) {
 			if (this.gameObject.transform.position.y < -5.4f)
 			{
-				base.gameObject.GetComponent<UnityEngine.Rigidbody>().AddForce(UnityEngine.Mathf.Round((float)this.speedX) / this.fps * this.wheight, (float)0, this.speedZ * this.wheight / this.fps, UnityEngine.ForceMode.VelocityChange);
+				base.gameObject.GetComponent<UnityEngine.Rigidbody>().AddForce(UnityEngine.Mathf.Round(this.speedX) / this.fps * this.wheight, 0, this.speedZ * this.wheight / this.fps, UnityEngine.ForceMode.VelocityChange);
 				base.transform.rotation = new UnityEngine.Quaternion(UnityEngine.Mathf.Clamp(base.transform.rotation.x, -0.22f, 0.22f), this.Q.y, UnityEngine.Mathf.Clamp(base.transform.rotation.z, -0.15f, 0.08f), base.transform.rotation.w);
 			}
 			else {
@@ -245,8 +245,8 @@ if (this.gameObject.transform.position.y < -5.4f)
 			}
 		}
 		else {
-			base.transform.rotation = new UnityEngine.Quaternion(UnityEngine.Mathf.Clamp(base.transform.rotation.x, -0.22f, 0.22f), this.Q.y, UnityEngine.Mathf.Clamp(UnityEngine.Mathf.Lerp(base.transform.rotation.z, (float)-0.15, 0.15f * UnityEngine.Time.deltaTime), -0.15f, 0.08f), base.transform.rotation.w);
-			base.gameObject.GetComponent<UnityEngine.Rigidbody>().AddForce(UnityEngine.Mathf.Round(UnityEngine.Mathf.Lerp(this.speedX, (float)0, (float)0.5f)) / this.fps * this.wheight, -60 / this.fps, UnityEngine.Mathf.Round(UnityEngine.Mathf.Lerp(this.speedZ, (float)0, (float)0.25f)) * this.wheight / this.fps, UnityEngine.ForceMode.VelocityChange);
+			base.transform.rotation = new UnityEngine.Quaternion(UnityEngine.Mathf.Clamp(base.transform.rotation.x, -0.22f, 0.22f), this.Q.y, UnityEngine.Mathf.Clamp(UnityEngine.Mathf.Lerp(base.transform.rotation.z, -0.15f, 0.15f * UnityEngine.Time.deltaTime), -0.15f, 0.08f), base.transform.rotation.w);
+			base.gameObject.GetComponent<UnityEngine.Rigidbody>().AddForce(UnityEngine.Mathf.Round(UnityEngine.Mathf.Lerp(this.speedX, 0, 0.5f)) / this.fps * this.wheight, -60 / this.fps, UnityEngine.Mathf.Round(UnityEngine.Mathf.Lerp(this.speedZ, 0, 0.25f)) * this.wheight / this.fps, UnityEngine.ForceMode.VelocityChange);
 		}
 	}
 }

@@ -38,14 +38,14 @@ public class DestroedObj : MonoBehaviour
 			if (this.r < -50) {
 				if (this.Barrel) {
 					UnityEngine.GameObject.Find("Canvas1").GetComponent<UI>().PlayAudioAtPoint(UnityEngine.GameObject.Find("Canvas1").GetComponent<UI>().bom, UnityEngine.Random.Range(0.85f, 1.15f), 0.17f);
-					if ((UnityEngine.Object)this.Ins == (UnityEngine.Object)null) {
+					if (this.Ins == null) {
 						this.Q.eulerAngles = new UnityEngine.Vector3(90, UnityEngine.Random.Range(0, 4) * 90, 0);
 						this.Ins = UnityEngine.Object.Instantiate(UnityEngine.GameObject.Find("voronka"), new UnityEngine.Vector3(base.transform.position.x, -6.9f, base.transform.position.z), this.Q);
 						this.Ins.GetComponent<Voronka>().isArmed = true;
 					}
 					UnityEngine.GameObject.Find("papa").GetComponent<Controller>().HP = UnityEngine.GameObject.Find("papa").GetComponent<Controller>().HP - 40 - UnityEngine.Random.Range(0, 5);
-					if (UnityEngine.GameObject.Find("papa").GetComponent<Controller>().HP < (float)0) {
-						UnityEngine.GameObject.Find("papa").GetComponent<Controller>().HP = (float)0;
+					if (UnityEngine.GameObject.Find("papa").GetComponent<Controller>().HP < 0) {
+						UnityEngine.GameObject.Find("papa").GetComponent<Controller>().HP = 0;
 					}
 					UnityEngine.PlayerPrefs.SetInt("bar", UnityEngine.PlayerPrefs.GetInt("bar") + 1);
 					this.r = 0.1f;
@@ -62,7 +62,7 @@ public class DestroedObj : MonoBehaviour
 				UnityEngine.PlayerPrefs.SetInt("plant1", UnityEngine.PlayerPrefs.GetInt("plant1") + 1);
 				this.r = 0.1f;
 			}
-			if (!this.particle.GetComponent<UnityEngine.ParticleSystem>().IsAlive() & (double)this.k == 0) {
+			if (!this.particle.GetComponent<UnityEngine.ParticleSystem>().IsAlive() & this.k == 0) {
 				this.particle.GetComponent<UnityEngine.ParticleSystem>().Play();
 			}
 			this.k += UnityEngine.Time.deltaTime;

@@ -69,13 +69,13 @@ public class Game : MonoBehaviour
 				this.U.onDanger = true;
 				this.U.PlayAudioAtPoint(this.U.alert, 1, 0.1f);
 			}
-			if (this.f <= (float)0) {
+			if (this.f <= 0) {
 				this.bomb = true;
 				this.U.onDanger = false;
 			}
 		}
 		if (this.bomb) {
-			this.Ins = UnityEngine.Object.Instantiate(this.bombs, new UnityEngine.Vector3(this.car.transform.position.x, 300, this.car.transform.position.z - 50 + this.car.GetComponent<Controller>().spz * (float)1.5), UnityEngine.Quaternion.identity);
+			this.Ins = UnityEngine.Object.Instantiate(this.bombs, new UnityEngine.Vector3(this.car.transform.position.x, 300, this.car.transform.position.z - 50 + this.car.GetComponent<Controller>().spz * 1.5f), UnityEngine.Quaternion.identity);
 			this.Ins.SetActive(true);
 			this.Ins = null;
 			this.bomb = false;
@@ -89,7 +89,7 @@ public class Game : MonoBehaviour
 			}
 			this.f2 -= UnityEngine.Time.deltaTime;
 			this.car.GetComponent<Controller>().Move = false;
-			if (this.f2 <= (float)0 | this.U.onPause) {
+			if (this.f2 <= 0 | this.U.onPause) {
 				UnityEngine.GameObject.Find("Canvas1").GetComponent<UI>().onDeath = false;
 				UnityEngine.GameObject.Find("Canvas1").GetComponent<UI>().onDanger = false;
 				if (this.score > this.GG.BestScore) {
@@ -123,7 +123,7 @@ public class Game : MonoBehaviour
 		}
 		else {
 			this.f2 = 2;
-			this.score = UnityEngine.Mathf.Clamp(UnityEngine.Mathf.RoundToInt(this.car.transform.position.z / (float)15), 0, 9999999);
+			this.score = UnityEngine.Mathf.Clamp(UnityEngine.Mathf.RoundToInt(this.car.transform.position.z / 15), 0, 9999999);
 		}
 		this.U.ImScore.text = "Score " + this.score + "m";
 		if (this.score > this.GG.BestScore) {

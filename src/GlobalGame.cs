@@ -27,7 +27,7 @@ public class GlobalGame : MonoBehaviour
  private void Start ()
 	{
 		UnityEngine.Object.DontDestroyOnLoad(base.gameObject);
-		if ((bool)UnityEngine.GameObject.Find("GlobalGame1") & (base.gameObject.name != "GlobalGame1")) {
+		if (UnityEngine.GameObject.Find("GlobalGame1") & (base.gameObject.name != "GlobalGame1")) {
 			UnityEngine.Object.Destroy(base.gameObject);
 		}
 		else {
@@ -43,16 +43,16 @@ public class GlobalGame : MonoBehaviour
 	{
 		if (this.U.onGame | this.U.onPause) {
 			if (this.x2) {
-				this.U.GetComponent<UI>().x2.canvasRenderer.SetAlpha(1f);
+				this.U.x2.canvasRenderer.SetAlpha(1f);
 				this.f -= UnityEngine.Time.deltaTime;
-				if (this.f <= (float)0) {
-					this.U.GetComponent<UI>().x2.canvasRenderer.SetAlpha(0f);
+				if (this.f <= 0) {
+					this.U.x2.canvasRenderer.SetAlpha(0f);
 					this.x2 = false;
 				}
 			}
 		}
 		else {
-			this.U.GetComponent<UI>().x2.canvasRenderer.SetAlpha(0f);
+			this.U.x2.canvasRenderer.SetAlpha(0f);
 			this.x2 = false;
 		}
 	}

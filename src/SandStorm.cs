@@ -36,29 +36,29 @@ private Game game;
 	
 	private void Update ()
 	{
-		if (base.transform.position.z - this.car.transform.position.z < (float)-280) {
-			base.transform.position = new UnityEngine.Vector3(base.transform.position.x, base.transform.position.y, this.car.transform.position.z - (float)270);
+		if (base.transform.position.z - this.car.transform.position.z < -280) {
+			base.transform.position = new UnityEngine.Vector3(base.transform.position.x, base.transform.position.y, this.car.transform.position.z - 270);
 		}
-		if (base.transform.position.z - this.car.transform.position.z > (float)200) {
-			base.transform.position = new UnityEngine.Vector3(base.transform.position.x, base.transform.position.y, this.car.transform.position.z + (float)200);
+		if (base.transform.position.z - this.car.transform.position.z > 200) {
+			base.transform.position = new UnityEngine.Vector3(base.transform.position.x, base.transform.position.y, this.car.transform.position.z + 200);
 		}
-		if (this.g <= (float)0 & !this.U.onPause) {
+		if (this.g <= 0 & !this.U.onPause) {
 			if (this.U.onLose) {
 			}
 			else {
 				if (this.b) {
-					this.f = UnityEngine.Mathf.Lerp(this.f, 0, 90 * UnityEngine.Time.deltaTime / (float)105);
+					this.f = UnityEngine.Mathf.Lerp(this.f, 0, 90 * UnityEngine.Time.deltaTime / 105);
 				}
 				else {
 					this.f = 90;
 				}
 			}
-			if (this.C.spz < (float)60 & this.fst) {
+			if (this.C.spz < 60 & this.fst) {
 				this.fst = false;
-				base.transform.position = new UnityEngine.Vector3(base.transform.position.x, base.transform.position.y, this.car.transform.position.z - (float)185);
+				base.transform.position = new UnityEngine.Vector3(base.transform.position.x, base.transform.position.y, this.car.transform.position.z - 185);
 			}
-			if (this.car.transform.position.z - base.transform.position.z < (float)400) {
-				base.transform.position = new UnityEngine.Vector3(base.transform.position.x, base.transform.position.y, base.transform.position.z + this.f / (1 / (UnityEngine.Time.deltaTime * (float)1)));
+			if (this.car.transform.position.z - base.transform.position.z < 400) {
+				base.transform.position = new UnityEngine.Vector3(base.transform.position.x, base.transform.position.y, base.transform.position.z + this.f / (1 / UnityEngine.Time.deltaTime));
 			}
 			else {
 				this.fst = true;

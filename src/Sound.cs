@@ -16,10 +16,10 @@ public class Sound : MonoBehaviour
 
  private void Start ()
 	{
-		if ((bool)GameObject.Find("Canvas")) {
+		if (GameObject.Find("Canvas")) {
 			U = GameObject.Find("Canvas").GetComponent<UI>();
 		}
-		if ((bool)GameObject.Find("Canvas1")) {
+		if (GameObject.Find("Canvas1")) {
 			U = GameObject.Find("Canvas1").GetComponent<UI>();
 		}
 	}
@@ -43,7 +43,7 @@ public class Sound : MonoBehaviour
 				this.car.Play();
 			}
 			this.car.volume = UnityEngine.Mathf.Lerp(this.car.volume, 0.5f, 0.008f);
-			if ((bool)UnityEngine.GameObject.Find("papa")) {
+			if (UnityEngine.GameObject.Find("papa")) {
 				this.C = UnityEngine.GameObject.Find("papa").GetComponent<Controller>();
 			}
 			if (this.C.InputX == 0) {
@@ -69,11 +69,11 @@ public class Sound : MonoBehaviour
 			}
 		}
 		else {
-			if ((bool)UnityEngine.GameObject.Find("GlobalGame1") && !this.U.onPause) {
-				UnityEngine.GameObject.Find("GlobalGame1").GetComponent<GlobalGame>().A.volume = UnityEngine.Mathf.Lerp(UnityEngine.GameObject.Find("GlobalGame1").GetComponent<GlobalGame>().A.volume, (float)0, (float)0.06);
+			if (UnityEngine.GameObject.Find("GlobalGame1") && !this.U.onPause) {
+				UnityEngine.GameObject.Find("GlobalGame1").GetComponent<GlobalGame>().A.volume = UnityEngine.Mathf.Lerp(UnityEngine.GameObject.Find("GlobalGame1").GetComponent<GlobalGame>().A.volume, 0, 0.06f);
 			}
-			this.car.volume = UnityEngine.Mathf.Lerp(this.car.volume, (float)0, (float)0.07);
-			if ((bool)UnityEngine.GameObject.Find("GlobalGame1") && UnityEngine.GameObject.Find("GlobalGame1").GetComponent<GlobalGame>().A.volume < 0.1) {
+			this.car.volume = UnityEngine.Mathf.Lerp(this.car.volume, 0, 0.07f);
+			if (UnityEngine.GameObject.Find("GlobalGame1") && UnityEngine.GameObject.Find("GlobalGame1").GetComponent<GlobalGame>().A.volume < 0.1) {
 				UnityEngine.GameObject.Find("GlobalGame1").GetComponent<GlobalGame>().A.Stop();
 			}
 			if (this.car.volume < 0.1) {
