@@ -68,9 +68,9 @@ public class Controller : MonoBehaviour
 
  public int InputZ;
 
- private  int k;
+ private  int hitCheckFrames;
 
- private  float l;
+ private  float regenTimer;
 
  private void Awake ()
 	{
@@ -145,19 +145,19 @@ public class Controller : MonoBehaviour
 		if (this.grey) {
 			this.gr.GetComponent<UnityEngine.ParticleSystem>().Play();
 		}
-		if (this.l <= 0) {
+		if (this.regenTimer <= 0) {
 			if (this.spz > 60 & !this.G.Lose) {
 				this.HP += this.maxHP/100/1.6f;
 			}
 			if (this.HP > this.maxHP) {
 				this.HP = this.maxHP;
 			}
-			this.l = 1f;
+			this.regenTimer = 1f;
 		}
 		else {
-			this.l -= UnityEngine.Time.deltaTime;
+			this.regenTimer -= UnityEngine.Time.deltaTime;
 		}
-		if (this.k <= 10) {
+		if (this.hitCheckFrames <= 10) {
 			if (this.HP <= 0) {
 				this.G.Lose = true;
 			}
@@ -169,10 +169,10 @@ public class Controller : MonoBehaviour
 				}
 			}
 			this.res = this.spz;
-			this.k = 0;
+			this.hitCheckFrames = 0;
 		}
 		else {
-			this.k++;
+			this.hitCheckFrames++;
 		}
 		if (this.fps == 0) {
 			this.G = UnityEngine.GameObject.Find("Main Camera").GetComponent<Game>();

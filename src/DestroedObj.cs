@@ -14,9 +14,9 @@ public class DestroedObj : MonoBehaviour
 
  public bool Contact;
 
- private  float k;
+ private  float contactTime;
 
- private  float r;
+ private  float hideDelay;
 
  private  UnityEngine.GameObject Ins;
 
@@ -26,7 +26,7 @@ public class DestroedObj : MonoBehaviour
 
  private void Awake ()
 	{
-		this.r = -52;
+		this.hideDelay = -52;
 		if (this.Barrel) {
 			base.transform.position = new UnityEngine.Vector3(base.transform.position.x, -7, base.transform.position.z);
 		}
@@ -35,7 +35,7 @@ public class DestroedObj : MonoBehaviour
 	private void Update ()
 	{
 		if (this.Contact) {
-			if (this.r < -50) {
+			if (this.hideDelay < -50) {
 				if (this.Barrel) {
 					UnityEngine.GameObject.Find("Canvas1").GetComponent<UI>().PlayAudioAtPoint(UnityEngine.GameObject.Find("Canvas1").GetComponent<UI>().bom, UnityEngine.Random.Range(0.85f, 1.15f), 0.17f);
 					if (this.Ins == null) {
@@ -48,25 +48,25 @@ public class DestroedObj : MonoBehaviour
 						UnityEngine.GameObject.Find("papa").GetComponent<Controller>().HP = 0;
 					}
 					UnityEngine.PlayerPrefs.SetInt("bar", UnityEngine.PlayerPrefs.GetInt("bar") + 1);
-					this.r = 0.1f;
+					this.hideDelay = 0.1f;
 				}
 				if (this.Mine) {
 				}
 				if (this.Bash) {
 					UnityEngine.PlayerPrefs.SetInt("bash", UnityEngine.PlayerPrefs.GetInt("bash") + 1);
-					this.r = 0.1f;
+					this.hideDelay = 0.1f;
 				}
 			}
 			if (this.Plant) {
 				this.Plant = false;
 				UnityEngine.PlayerPrefs.SetInt("plant1", UnityEngine.PlayerPrefs.GetInt("plant1") + 1);
-				this.r = 0.1f;
+				this.hideDelay = 0.1f;
 			}
-			if (!this.particle.GetComponent<UnityEngine.ParticleSystem>().IsAlive() & this.k == 0) {
+			if (!this.particle.GetComponent<UnityEngine.ParticleSystem>().IsAlive() & this.contactTime == 0) {
 				this.particle.GetComponent<UnityEngine.ParticleSystem>().Play();
 			}
-			this.k += UnityEngine.Time.deltaTime;
-			if (this.k > this.r) {
+			this.contactTime += UnityEngine.Time.deltaTime;
+			if (this.contactTime > this.hideDelay) {
 				base.gameObject.GetComponent<UnityEngine.MeshRenderer>().enabled = false;
 			}
 			if (!this.particle.GetComponent<UnityEngine.ParticleSystem>().IsAlive()) {

@@ -12,9 +12,9 @@ private Game game;
 
  private UnityEngine.GameObject car;
 
- private float f;
+ private float speed;
 
- private float g;
+ private float startDelay;
 
  public bool b;
 
@@ -26,7 +26,7 @@ private Game game;
 		this.game = UnityEngine.GameObject.Find("Main Camera").GetComponent<Game>();
 		this.U = UnityEngine.GameObject.Find("Canvas1").GetComponent<UI>();
 		this.C = car.GetComponent<Controller>();
-		this.g = 10;
+		this.startDelay = 10;
 	}
 	
 	private void Awake ()
@@ -42,15 +42,15 @@ private Game game;
 		if (base.transform.position.z - this.car.transform.position.z > 200) {
 			base.transform.position = new UnityEngine.Vector3(base.transform.position.x, base.transform.position.y, this.car.transform.position.z + 200);
 		}
-		if (this.g <= 0 & !this.U.onPause) {
+		if (this.startDelay <= 0 & !this.U.onPause) {
 			if (this.U.onLose) {
 			}
 			else {
 				if (this.b) {
-					this.f = UnityEngine.Mathf.Lerp(this.f, 0, 90 * UnityEngine.Time.deltaTime / 105);
+					this.speed = UnityEngine.Mathf.Lerp(this.speed, 0, 90 * UnityEngine.Time.deltaTime / 105);
 				}
 				else {
-					this.f = 90;
+					this.speed = 90;
 				}
 			}
 			if (this.C.spz < 60 & this.fst) {
@@ -58,14 +58,14 @@ private Game game;
 				base.transform.position = new UnityEngine.Vector3(base.transform.position.x, base.transform.position.y, this.car.transform.position.z - 185);
 			}
 			if (this.car.transform.position.z - base.transform.position.z < 400) {
-				base.transform.position = new UnityEngine.Vector3(base.transform.position.x, base.transform.position.y, base.transform.position.z + this.f / (1 / UnityEngine.Time.deltaTime));
+				base.transform.position = new UnityEngine.Vector3(base.transform.position.x, base.transform.position.y, base.transform.position.z + this.speed / (1 / UnityEngine.Time.deltaTime));
 			}
 			else {
 				this.fst = true;
 			}
 		}
 		else {
-			this.g -= UnityEngine.Time.deltaTime;
+			this.startDelay -= UnityEngine.Time.deltaTime;
 		}
 	}
 	

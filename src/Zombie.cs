@@ -11,7 +11,7 @@ public class Zombie : MonoBehaviour {
     public GameObject papa;
     Quaternion Q;
     public GameObject[] ragdollParts = new GameObject[5];
-    float f = 2f;
+    float removeTimer = 2f;
     public GameObject blood;
     // Use this for initialization
     void Start () {
@@ -23,17 +23,17 @@ public class Zombie : MonoBehaviour {
         // A non-kinematic ragdollParts[1] marks the zombie as already hit.
         if (!ragdollParts[1].GetComponent<Rigidbody>().isKinematic)
         {
-            f -= Time.deltaTime;
-            // f starts at 2, so this runs from the first hit frame, and the zombie is gone about 2
-            // seconds after the hit.
-            if (f < 3f)
+            removeTimer -= Time.deltaTime;
+            // removeTimer starts at 2, so this runs from the first hit frame, and the zombie is gone
+            // about 2 seconds after the hit.
+            if (removeTimer < 3f)
             {
                 for (int i = 0; i < 5; i++)
                 {
                     // Stops the loose parts from colliding with the car.
                     Physics.IgnoreCollision(ragdollParts[i].GetComponent<Collider>(), papa.GetComponent<Collider>());
                 }
-                if (f < 0f)
+                if (removeTimer < 0f)
                 {
                     Destroy(gameObject);
                 }

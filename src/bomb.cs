@@ -8,18 +8,18 @@ using UnityEngine;
 
 public class bomb : MonoBehaviour {
 	public GameObject particle, mainObject, voronka;
-    bool bom;
+    bool hitCar;
 	public bool main;
-	float f;
+	float colliderDelay;
     GameObject Ins;
     Quaternion Q;
 	void Update () {
         if (gameObject.GetComponent<MeshRenderer>().enabled)
         {
-            if (gameObject.transform.position.y <= -6.5f | bom)
+            if (gameObject.transform.position.y <= -6.5f | hitCar)
             {
                 GetComponent<MeshRenderer>().enabled = false;
-                if (!bom)
+                if (!hitCar)
                 {
                     gameObject.transform.position = new Vector3(gameObject.transform.position.x, 0, transform.position.z);
                 }
@@ -42,10 +42,10 @@ public class bomb : MonoBehaviour {
         }
         else
         {
-            // f is 0 and is not raised in this class, so the collider goes off on the first hidden
-            // frame.
-            f -= Time.deltaTime;
-            if (f <= 0f)
+            // colliderDelay is 0 and is not raised in this class, so the collider goes off on the
+            // first hidden frame.
+            colliderDelay -= Time.deltaTime;
+            if (colliderDelay <= 0f)
             {
                 gameObject.GetComponent<BoxCollider>().enabled = false;
             }
@@ -66,7 +66,7 @@ public class bomb : MonoBehaviour {
             // Disabling the collider first keeps one bomb from hitting the car twice.
             gameObject.GetComponent<BoxCollider>().enabled = false;
             GameObject.Find("papa").GetComponent<Controller>().HP = GameObject.Find("papa").GetComponent<Controller>().HP - 35f;
-            bom = true;
+            hitCar = true;
         }
     }
 }

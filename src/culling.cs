@@ -5,7 +5,7 @@
 using UnityEngine;
 
 public class culling : MonoBehaviour {
-    bool f;
+    bool shown;
     GameObject pap;
 	void Start () {
         gameObject.GetComponent<MeshRenderer>().enabled = false;
@@ -16,9 +16,9 @@ public class culling : MonoBehaviour {
         {
             pap = GameObject.Find("papa");
         }
-        if(pap.transform.position.z - transform.position.z > -240f && !f)
+        if(pap.transform.position.z - transform.position.z > -240f && !shown)
         {
-            f = true;
+            shown = true;
             gameObject.GetComponent<MeshRenderer>().enabled = true;
         }
 	}

@@ -7,7 +7,7 @@ using UnityEngine;
 
 public class money : MonoBehaviour {
     GameObject car;
-    bool heatr;
+    bool isHeart;
     public GameObject hart, coinObject;
 	void Start () {
         // Random.Range(0, 3) returns 0, 1 or 2, so a coin appears one time in three.
@@ -18,7 +18,7 @@ public class money : MonoBehaviour {
         else
         {
             coinObject.SetActive(false);
-            heatr = true;
+            isHeart = true;
         }
         car = GameObject.Find("papa");
 	}
@@ -31,7 +31,7 @@ public class money : MonoBehaviour {
     {
         if(col.gameObject.name == "papa")
         {
-            if (heatr)
+            if (isHeart)
             {
                 PlayerPrefs.SetInt("heart", PlayerPrefs.GetInt("heart") + 1);
                 GameObject.Find("Canvas1").GetComponent<UI>().PlayAudioAtPoint(GameObject.Find("Canvas1").GetComponent<UI>().hp, 1f , 0.4f);

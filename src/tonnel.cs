@@ -5,8 +5,8 @@
 using UnityEngine;
 
 public class tonnel : MonoBehaviour {
-    int i;
-    float f;
+    int lane;
+    float savedMaxSpeedX;
     bool k;
     GameObject l;
  
@@ -15,12 +15,12 @@ public class tonnel : MonoBehaviour {
         if (col.gameObject.name == "papa")
         {
             // Random.Range(0, 3) gives 0, 1 or 2, one case each.
-            i = Random.Range(0, 3);
+            lane = Random.Range(0, 3);
             // Enter and exit must pair, since a second entry before the exit would save the zeroed
             // value.
-            f = col.gameObject.GetComponent<Controller>().maxspeedX;
+            savedMaxSpeedX = col.gameObject.GetComponent<Controller>().maxspeedX;
             col.gameObject.GetComponent<Controller>().maxspeedX = 0f;
-            switch (i)
+            switch (lane)
             {
                 case 0:
                     col.gameObject.transform.position = new Vector3(-11, -5.5f, col.gameObject.transform.position.z);
@@ -38,7 +38,7 @@ public class tonnel : MonoBehaviour {
     {
         if(col.gameObject.name == "papa")
         {
-            col.gameObject.GetComponent<Controller>().maxspeedX = f;
+            col.gameObject.GetComponent<Controller>().maxspeedX = savedMaxSpeedX;
         }
     }
 }
